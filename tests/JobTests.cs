@@ -8,9 +8,7 @@ using Xunit;
 public class JobTests {
 
 	static void Load (string scene) {
-		Engine.Register ("Main Menu", () => new GameObject ("Menu").AddComponent<MainMenu> ());
-		Engine.Register ("Main Level", () => { });
-		Engine.Register ("Help", () => { });
+		Program.RegisterScenes ();
 		SceneManager.LoadScene (scene);
 		Engine.Run (0);
 	}
