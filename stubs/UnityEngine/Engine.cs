@@ -80,14 +80,18 @@ namespace UnityEngine {
 					script.Call (message, args);
 		}
 
-		// Every enabled collider of an active object is a sphere around its position.
+		// Every collider of an active object is a sphere around its position. Two enabled ones
+		// meet when they overlap, and part when they no longer do.
 		static void Triggers () {
-			List<Collider> colliders = Active ().SelectMany (o => o.components.OfType<Collider> ()).Where (c => c.enabled).ToList ();
+			List<Collider> colliders = Active ().SelectMany (o => o.components.OfType<Collider> ()).ToList ();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)> ();
 			for (int i = 0; i < colliders.Count; i++)
-				for (int j = i + 1; j < colliders.Count; j++)
-					if (Vector3.Distance (colliders [i].transform.position, colliders [j].transform.position) < colliders [i].radius + colliders [j].radius)
-						now.Add ((colliders [i], colliders [j]));
+				for (int j = i + 1; j < colliders.Count; j++) {
+					(Collider, Collider) pair = (colliders [i], colliders [j]);
+					if (Vector3.Distance (pair.Item1.transform.position, pair.Item2.transform.position) < pair.Item1.radius + pair.Item2.radius
+						&& (pair.Item1.enabled && pair.Item2.enabled || touching.Contains (pair)))
+						now.Add (pair);
+				}
 			foreach (var pair in now.Except (touching))
 				Touch (pair, "OnTriggerEnter");
 			foreach (var pair in touching.Except (now))
@@ -139,7 +143,7 @@ namespace UnityEngine {
 	}
 
 	public static class Application {
-		public static bool hasQuit { get; private set; }
+		public static bool hasQuit;
 		public static string loadedLevelName { get; internal set; }
 		public static void Quit () { hasQuit = true; }
 		public static void LoadLevel (string name) { SceneManagement.SceneManager.LoadScene (name); }
