@@ -18,7 +18,8 @@ public class ImageScroller : MonoBehaviour {
 			print (counter);
 			canvas.gameObject.transform.FindChild (counter.ToString()).gameObject.SetActive(false);
 			counter++;
-			canvas.gameObject.transform.FindChild (counter.ToString()).gameObject.SetActive(true);
+			if (counter < 11)
+				canvas.gameObject.transform.FindChild (counter.ToString()).gameObject.SetActive(true);
 			}
 		// After the tenth slide it returns to the main menu.
 		if (counter >= 11) {
