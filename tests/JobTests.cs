@@ -51,16 +51,20 @@ public class JobTests {
 		Assert.Equal (scene, Application.loadedLevelName);
 	}
 
+	static void Quits (string scene) {
+		Load (scene);
+		Application.hasQuit = false;
+		Find ("Menu").SendMessage ("Quit");
+		Assert.True (Application.hasQuit);
+	}
+
 	[Fact]
 	public void J1_MainMenuLoadsTheGameAndTheHelp () {
 		Load ("Main Menu");
 		Press ("StartGame", "Main Level");
 		Load ("Main Menu");
 		Press ("HowToPlay", "Help");
-		Load ("Main Menu");
-		Application.hasQuit = false;
-		Find ("Menu").SendMessage ("Quit");
-		Assert.True (Application.hasQuit);
+		Quits ("Main Menu");
 	}
 
 	[Fact]
@@ -237,10 +241,7 @@ public class JobTests {
 		Assert.Equal ("Level 2", Application.loadedLevelName);
 		Load ("Game Over");
 		Press ("MainMenu", "Main Menu");
-		Load ("Game Over");
-		Application.hasQuit = false;
-		Find ("Menu").SendMessage ("Quit");
-		Assert.True (Application.hasQuit);
+		Quits ("Game Over");
 	}
 
 	[Fact]
