@@ -40,7 +40,7 @@ namespace UnityEngine {
 		}
 
 		public GameObject gameObject { get { return this; } }
-		internal bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		internal bool activeInHierarchy { get { return !destroyed && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public void SetActive (bool value) { activeSelf = value; }
 		public T GetComponent<T> () { return components.OfType<T> ().FirstOrDefault (); }
 
