@@ -29,7 +29,7 @@ public class Patrol : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Within half a unit the next point is chosen.
-		if (agent.remainingDistance < 0.5f)
+		if (!agent.pathPending && agent.remainingDistance < 0.5f)
 			GotoNextPoint ();
 	}
 

@@ -183,20 +183,22 @@ namespace UnityEngine.SceneManagement {
 
 namespace UnityEngine.AI {
 
-	// Walks straight toward its destination.
+	// Walks straight toward its destination. A new path, as in the engine, takes time to find: it
+	// is pending until the second frame after it is asked for, and the old one stays till then.
 	public class NavMeshAgent : Behaviour {
 		const float Speed = 3.5f;
-		Vector3 target;
+		Vector3 target, next;
+		int finding;
 		bool stopped;
 		public bool autoBraking = true;
 		public float stoppingDistance;
-		public bool pathPending { get; }
+		public bool pathPending { get { return finding > 0; } }
 		public bool hasPath { get; private set; }
 		public Vector3 velocity { get; private set; }
 
 		public Vector3 destination {
 			get { return target; }
-			set { target = value; hasPath = true; }
+			set { next = value; finding = 2; }
 		}
 
 		public float remainingDistance { get { return hasPath ? Vector3.Distance (transform.position, target) : 0f; } }
@@ -204,6 +206,10 @@ namespace UnityEngine.AI {
 		public void Resume () { stopped = false; }
 
 		internal void Move () {
+			if (finding > 0 && --finding == 0) {
+				target = next;
+				hasPath = true;
+			}
 			if (!hasPath || stopped)
 				return;
 			float left = remainingDistance;
