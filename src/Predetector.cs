@@ -26,11 +26,12 @@ public class Predetector : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Pnc records a drop happened; the collider returns on leaving the trigger.
+	/// Pnc records a drop happened; the collider returns when the player leaves the trigger.
 	/// </summary>
 	void OnTriggerExit(Collider other) {
-		if (Pnc == true) {
+		if (Pnc == true && other.gameObject.tag == "Player") {
 			player.GetComponent<CapsuleCollider> ().enabled = true;
+			Pnc = false;
 		}
 	}
 	// Use this for initialization
