@@ -13,7 +13,7 @@ public class ClimbingCube : MonoBehaviour {
 			other.gameObject.GetComponent<Animator>().SetBool("idle",false);
 			other.gameObject.GetComponent<Animator>().SetBool("walking",false);
 			other.gameObject.GetComponent<Animator>().SetBool("climbing",true);
-			StartCoroutine(LoadLevel1());
+			StartCoroutine(LoadLevel2());
 		}
 	}
 
@@ -22,7 +22,7 @@ public class ClimbingCube : MonoBehaviour {
 		
 	}
 
-	IEnumerator LoadLevel1 () {
+	IEnumerator LoadLevel2 () {
   
 		// Eight-second wait lets the climb animation play before the scene changes.
 		yield return new WaitForSeconds (8);

@@ -13,7 +13,7 @@ public class Level3 : MonoBehaviour {
 			other.gameObject.GetComponent<Animator>().SetBool("idle",false);
 			other.gameObject.GetComponent<Animator>().SetBool("walking",false);
 			other.gameObject.GetComponent<Animator>().SetBool("climbing",true);
-			StartCoroutine(LoadLevel1());
+			StartCoroutine(LoadLevel3());
 		}
 	}
 
@@ -22,7 +22,7 @@ public class Level3 : MonoBehaviour {
 		
 	}
 
-	IEnumerator LoadLevel1 () {
+	IEnumerator LoadLevel3 () {
 
 		// Waits eight seconds so the climb plays out.
 		yield return new WaitForSeconds (8);
