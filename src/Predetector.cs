@@ -5,11 +5,11 @@ using UnityEngine;
 /// </summary>
 public class Predetector : MonoBehaviour {
 
-	bool Pnc;
+	bool playerColliderOff;
 	GameObject player;
 	public GameObject metalboxarea;
 	public GameObject metalCube;
-	UnityEngine.AI.NavMeshAgent navmesh;
+	UnityEngine.AI.NavMeshAgent navMeshAgent;
 
 	void OnTriggerEnter(Collider other) {
 		// Entry counts only while the orbiting cube is shown on the player.
@@ -17,27 +17,27 @@ public class Predetector : MonoBehaviour {
 			// The collider is switched off so the new cube doesn't collide with the player while
 			// it appears.
 			player.GetComponent<CapsuleCollider> ().enabled = false;
-			Pnc = true;
+			playerColliderOff = true;
 			Instantiate (metalCube, metalboxarea.transform.position, metalboxarea.transform.rotation);
-			navmesh.Stop ();
+			navMeshAgent.Stop ();
 			player.transform.FindChild ("MagnetOrbitCube").gameObject.SetActive (false);
 			player.transform.FindChild ("FX_WaterSplash").gameObject.SetActive (false);
 			}
 	}
 
 	/// <summary>
-	/// Pnc records a drop happened; the collider returns when the player leaves the trigger.
+	/// playerColliderOff marks a drop; the collider returns when the player leaves the trigger.
 	/// </summary>
 	void OnTriggerExit(Collider other) {
-		if (Pnc == true && other.gameObject.tag == "Player") {
+		if (playerColliderOff == true && other.gameObject.tag == "Player") {
 			player.GetComponent<CapsuleCollider> ().enabled = true;
-			Pnc = false;
+			playerColliderOff = false;
 		}
 	}
 	// Use this for initialization
 	void Start () {
 		player = GameObject.FindGameObjectWithTag ("Player");
-		navmesh = player.GetComponent<UnityEngine.AI.NavMeshAgent> ();
+		navMeshAgent = player.GetComponent<UnityEngine.AI.NavMeshAgent> ();
 	}
 	
 	// Update is called once per frame
