@@ -58,7 +58,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J1_MainMenuLoadsTheGameAndTheHelp () {
+	public void MainMenuLoadsTheGameAndTheHelp () {
 		Load ("Main Menu");
 		Press ("StartGame", "Main Level");
 		Load ("Main Menu");
@@ -67,7 +67,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J2_TenClicksShowTheSlidesThenTheMainMenu () {
+	public void TenClicksShowTheSlidesThenTheMainMenu () {
 		Load ("Help");
 		for (int slide = 1; slide <= 10; slide++) {
 			Assert.NotNull (Find (slide.ToString ()));
@@ -78,7 +78,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J3_AClickSendsThePlayerWalkingThere () {
+	public void AClickSendsThePlayerWalkingThere () {
 		LevelManager.setLastLevel (null);
 		Load ("Main Level");
 		Go (0, -6, 0);
@@ -90,14 +90,14 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J4_TheCameraKeepsItsOffset () {
+	public void TheCameraKeepsItsOffset () {
 		Load ("Main Level");
 		Go (0, -6);
 		Assert.True (Near (At ("Camera") - At ("Player"), 0, 10, -6));
 	}
 
 	[Fact]
-	public void J5_APickupSpinsAndGrantsItsPower () {
+	public void APickupSpinsAndGrantsItsPower () {
 		Load ("Main Level");
 		Engine.Run (0.5f);
 		Assert.False (Near (Find ("Sound").transform.rotation * new Vector3 (1, 0, 0), 1, 0, 0));
@@ -115,7 +115,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J6_TheSoundPowerBlowsTheObstacleAway () {
+	public void TheSoundPowerBlowsTheObstacleAway () {
 		Load ("Main Level");
 		Explode explode = Find ("Obstacle").GetComponent<Explode> ();
 		Walk ("Sound");
@@ -128,7 +128,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J7_TheElectricPowerPushesTheFreedCar () {
+	public void TheElectricPowerPushesTheFreedCar () {
 		Load ("Main Level");
 		GameObject sparks = Find ("Car").GetComponent<CarMovement> ().particle;
 		Walk ("Sound");
@@ -142,7 +142,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J8_TheMagnetCubeIsDroppedOnThePlate () {
+	public void TheMagnetCubeIsDroppedOnThePlate () {
 		Load ("Main Level");
 		GameObject metal = Find ("Drop Zone").GetComponent<Predetector> ().metalCube;
 		Walk ("Magnet");
@@ -167,7 +167,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J9_ThePlateOpensTheDoorWhilePressed () {
+	public void ThePlateOpensTheDoorWhilePressed () {
 		Load ("Main Level");
 		Walk ("Plate");
 		Engine.Run (2);
@@ -182,7 +182,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J10_TheGuardWalksItsPointsInALoop () {
+	public void TheGuardWalksItsPointsInALoop () {
 		Load ("Main Level");
 		Engine.Run (4);
 		Assert.InRange (At ("Guard").x, -3.1f, -2.5f);
@@ -202,21 +202,21 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J11_TheGuardsTouchFreezesThePlayer () {
+	public void TheGuardsTouchFreezesThePlayer () {
 		Load ("Main Level");
 		Engine.Click (0, -12);
 		EndsInGameOver ("Main Level", true);
 	}
 
 	[Fact]
-	public void J12_TheLastExitEndsTheGame () {
+	public void TheLastExitEndsTheGame () {
 		Load ("Level 3");
 		Engine.Click (-10, -4);
 		EndsInGameOver ("Level 3", false);
 	}
 
 	[Fact]
-	public void J13_AnExitClimbsToTheNextLevel () {
+	public void AnExitClimbsToTheNextLevel () {
 		Load ("Main Level");
 		foreach (string next in new[] { "Level 2", "Level 3" }) {
 			string level = Application.loadedLevelName;
@@ -230,7 +230,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J14_GameOverRestartsTheLastLevel () {
+	public void GameOverRestartsTheLastLevel () {
 		Load ("Level 2");
 		Load ("Game Over");
 		Press ("RestartLevel", "Level 2");
@@ -244,7 +244,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J15_DestroyRemovesItsObjectAfterFiveSeconds () {
+	public void DestroyRemovesItsObjectAfterFiveSeconds () {
 		GameObject thing = new GameObject ("thing");
 		thing.AddComponent<Destroy> ();
 		Lasts (thing, 5);
